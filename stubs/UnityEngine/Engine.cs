@@ -182,6 +182,7 @@ namespace UnityEngine
 		internal static void Step(List<GameObject> objects)
 		{
 			var boxes = objects.Where(g => g.GetComponent<BoxCollider2D>() != null).ToList();
+			var solids = boxes.Where(s => s.GetComponent<Rigidbody2D>() == null).ToList();
 			foreach (var g in objects)
 			{
 				var body = g.GetComponent<Rigidbody2D>();
@@ -189,9 +190,9 @@ namespace UnityEngine
 				body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
 				g.transform.position.x += body.velocity.x * Time.deltaTime;
 				g.transform.position.y += body.velocity.y * Time.deltaTime;
-				foreach (var solid in boxes.Where(s => s.GetComponent<Rigidbody2D>() == null && boxes.Contains(g)))
+				foreach (var solid in solids)
 				{
-					if (body.velocity.y <= 0 && g.transform.position.y > solid.transform.position.y && Touch(g, solid))
+					if (boxes.Contains(g) && body.velocity.y <= 0 && g.transform.position.y > solid.transform.position.y && Touch(g, solid))
 					{
 						g.transform.position.y = solid.transform.position.y + (solid.transform.localScale.y + g.transform.localScale.y) / 2;
 						body.velocity.y = 0;
