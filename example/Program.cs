@@ -15,7 +15,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 	Console.WriteLine("[" + Application.loadedLevelName + "]");
 	foreach (var g in Engine.roots)
 	{
-		if (g.activeInHierarchy && g.GetComponent<GUIText>() != null) Console.WriteLine(g.GetComponent<GUIText>().text?.TrimEnd());
+		if (g.activeInHierarchy && g.GetComponent<GUIText>() is GUIText gui) Console.WriteLine(gui.text?.TrimEnd());
 	}
 }
 

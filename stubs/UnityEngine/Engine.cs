@@ -190,9 +190,10 @@ namespace UnityEngine
 				body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
 				g.transform.position.x += body.velocity.x * Time.deltaTime;
 				g.transform.position.y += body.velocity.y * Time.deltaTime;
+				if (!boxes.Contains(g)) continue;
 				foreach (var solid in solids)
 				{
-					if (boxes.Contains(g) && body.velocity.y <= 0 && g.transform.position.y > solid.transform.position.y && Touch(g, solid))
+					if (body.velocity.y <= 0 && g.transform.position.y > solid.transform.position.y && Touch(g, solid))
 					{
 						g.transform.position.y = solid.transform.position.y + (solid.transform.localScale.y + g.transform.localScale.y) / 2;
 						body.velocity.y = 0;

@@ -72,9 +72,9 @@ namespace UnityEngine
 			if (parent != null) copy.transform.parent = parent;
 			foreach (var component in components.Where(c => c != transform))
 			{
-				var field = component.Copy();
-				field.gameObject = copy;
-				copy.components.Add(field);
+				var copied = component.Copy();
+				copied.gameObject = copy;
+				copy.components.Add(copied);
 			}
 			foreach (var child in transform.children.ToArray()) child.gameObject.Clone(offset, copy.transform);
 			return copy;
