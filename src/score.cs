@@ -57,7 +57,7 @@ public class score : MonoBehaviour {
             superscore = Mathf.FloorToInt(scorem);
 
             //数値表示
-            GetComponent<GUIText>().text = string.Empty + Mathf.FloorToInt(scorem) + "m\n".ToString();
+            GetComponent<GUIText>().text = Mathf.FloorToInt(scorem) + "m\n";
         }
 
         //もしシーン変移した時に今の距離を保存
@@ -70,7 +70,7 @@ public class score : MonoBehaviour {
             //距離と総額保存
             GetComponent<GUIText>().text = "\t\t\t\t進んだ距離" + Mathf.FloorToInt(scorem) + "m" + "\n" +
                "\t\t\t\t取った人参の数" +scorecarot.allcarot+"本"+"\n"+"\t\t\t\t最終スコア"+
-                lastscore+"点".ToString();
+                lastscore+"点";
 
             if (Input.GetKeyDown("a"))
             {
